@@ -1,10 +1,27 @@
 #!/usr/bin/env bash
-# Installs if needed, builds everything, starts what the tests need, runs all the tests and stops
-# what it started.
+# Installs if needed, builds everything, starts what the tests need (MariaDB, the upgrade site), runs
+# all the tests and stops what it started.
 set -e
 cd "$(dirname "$0")"
 root=$(pwd)
 ./install.sh
 dotnet build tests/AppUpgrade.Tests.csproj
+mysqladmin ping >/dev/null 2>&1 && db_was_up=1 || db_was_up=
+scripts/start-db.sh
+started=()
+stop() {
+  for pid in "${started[@]}"; do kill "$pid" 2>/dev/null || true; done
+  wait 2>/dev/null || true
+  [ -n "$db_was_up" ] || service mariadb stop >/dev/null 2>&1 || true
+}
+trap stop EXIT
+wait_port() {
+  for _ in $(seq 120); do curl -s -o /dev/null "http://127.0.0.1:$1/" && return 0; sleep 0.5; done
+  echo "nothing answers on port $1" >&2; return 1
+}
+mkdir -p 002_AppUpgrade/src/AppUpgrade/Web/temp
+MONO_IOMAP=all scripts/serve-aspnet.sh 002_AppUpgrade/src/AppUpgrade/Web 13120 > /tmp/appupgrade-web.log 2>&1 &
+started+=($!)
+wait_port 13120
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 MONO_IOMAP=all mono "$runner" "$root/tests/bin/Debug/net48/AppUpgrade.Tests.dll"

@@ -19,6 +19,22 @@ namespace AppUpgrade.Web
 
             base.OnPreLoad(e);
         }
+        /// <summary>
+        /// 管理员用户名(web.config appSettings:AdminUsername)
+        /// </summary>
+        protected string GetUsername()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["AdminUsername"];
+        }
+
+        /// <summary>
+        /// 管理员密码(web.config appSettings:AdminPassword)
+        /// </summary>
+        protected string GetPassword()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["AdminPassword"];
+        }
+
         protected T Ctl<T>(string id) where T : class
         {
             var ctl = ((object)Form.FindControl(id)) as T;

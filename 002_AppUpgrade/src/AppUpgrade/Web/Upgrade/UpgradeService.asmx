@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="UpgradeService.asmx.cs" Class="AppUpgrade.Web.Upgrade.UpgradeService" %>

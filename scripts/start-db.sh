@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Starts MariaDB when it is not running, and creates the site's database from its .sql file when it
+# is missing.
+set -e
+cd "$(dirname "$0")/.."
+mysqladmin ping >/dev/null 2>&1 || service mariadb start >/dev/null
+mysql -e "USE SoftUpgradeDB" 2>/dev/null || mysql < 002_AppUpgrade/src/AppUpgrade/Web/App_Data/SoftUpgradeDB.sql

@@ -1,0 +1,232 @@
+// Stand-in (see MariaDbProviderFactory.cs): provider services, manifest and SQL for MariaDB.
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.Common.CommandTrees;
+using System.Data.Metadata.Edm;
+using System.Linq;
+using System.Xml;
+using MySqlConnector;
+
+namespace Stubs.MariaDbEntityProvider
+{
+    public sealed class MariaDbProviderServices : DbProviderServices
+    {
+        public static readonly MariaDbProviderServices Instance = new MariaDbProviderServices();
+
+        protected override string GetDbProviderManifestToken(DbConnection connection)
+        {
+            return "10";
+        }
+
+        protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
+        {
+            using (var reader = XmlReader.Create(typeof(MariaDbProviderServices).Assembly.GetManifestResourceStream("ProviderManifest.xml")))
+            {
+                return new MariaDbProviderManifest(reader);
+            }
+        }
+
+        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
+        {
+            var command = new MySqlCommand();
+            foreach (var p in commandTree.Parameters)
+            {
+                command.Parameters.Add(new MySqlParameter { ParameterName = p.Key });
+            }
+            command.CommandText = new SqlWriter(command).Write(commandTree);
+            return CreateCommandDefinition(command);
+        }
+    }
+
+    sealed class MariaDbProviderManifest : DbXmlEnabledProviderManifest
+    {
+        public MariaDbProviderManifest(XmlReader reader) : base(reader) { }
+
+        protected override XmlReader GetDbInformation(string informationType)
+        {
+            throw new NotSupportedException(informationType);
+        }
+
+        public override TypeUsage GetEdmType(TypeUsage storeType)
+        {
+            var edm = StoreTypeNameToEdmPrimitiveType[storeType.EdmType.Name];
+            switch (edm.PrimitiveTypeKind)
+            {
+                case PrimitiveTypeKind.String:
+                    Facet maxLength;
+                    return storeType.Facets.TryGetValue("MaxLength", false, out maxLength) && maxLength.Value is int
+                        ? TypeUsage.CreateStringTypeUsage(edm, true, false, (int)maxLength.Value)
+                        : TypeUsage.CreateStringTypeUsage(edm, true, false);
+                case PrimitiveTypeKind.DateTime:
+                    return TypeUsage.CreateDateTimeTypeUsage(edm, 0);
+                default:
+                    return TypeUsage.CreateDefaultTypeUsage(edm);
+            }
+        }
+
+        public override TypeUsage GetStoreType(TypeUsage edmType)
+        {
+            var kind = ((PrimitiveType)edmType.EdmType).PrimitiveTypeKind;
+            var name = kind == PrimitiveTypeKind.Int32 ? "int" : kind == PrimitiveTypeKind.Int64 ? "bigint"
+                : kind == PrimitiveTypeKind.Boolean ? "bool" : kind == PrimitiveTypeKind.DateTime ? "datetime"
+                : kind == PrimitiveTypeKind.String ? "nvarchar" : null;
+            if (name == null) throw new NotSupportedException(kind.ToString());
+            var store = StoreTypeNameToStorePrimitiveType[name];
+            if (kind == PrimitiveTypeKind.String) return TypeUsage.CreateStringTypeUsage(store, true, false);
+            if (kind == PrimitiveTypeKind.DateTime) return TypeUsage.CreateDateTimeTypeUsage(store, 0);
+            return TypeUsage.CreateDefaultTypeUsage(store);
+        }
+    }
+
+    /// <summary>
+    /// SQL for the trees this application produces: scan, filter, project, sort, limit, group-by with
+    /// aggregates, comparisons, logic, null tests, casts, parameters and constants (sent as parameters);
+    /// insert (returning the generated key) and update.
+    /// </summary>
+    sealed class SqlWriter
+    {
+        readonly MySqlCommand command;
+        readonly Dictionary<string, string> aliases = new Dictionary<string, string>();
+
+        public SqlWriter(MySqlCommand command)
+        {
+            this.command = command;
+        }
+
+        static string Q(string name)
+        {
+            return "`" + name.Replace("`", "``") + "`";
+        }
+
+        public string Write(DbCommandTree tree)
+        {
+            var query = tree as DbQueryCommandTree;
+            if (query != null) return Select(query.Query);
+            var insert = tree as DbInsertCommandTree;
+            if (insert != null)
+            {
+                var table = Table(insert.Target.Expression);
+                var sql = "INSERT INTO " + table + " (" + string.Join(", ", insert.SetClauses.Cast<DbSetClause>().Select(c => Q(((DbPropertyExpression)c.Property).Property.Name)))
+                    + ") VALUES (" + string.Join(", ", insert.SetClauses.Cast<DbSetClause>().Select(c => Scalar(c.Value))) + ")";
+                if (insert.Returning == null) return sql;
+                var key = ((DbScanExpression)insert.Target.Expression).Target.ElementType.KeyMembers[0].Name;
+                return sql + "; SELECT " + Columns(insert.Returning) + " FROM " + table + " AS " + Q(insert.Target.VariableName)
+                    + " WHERE " + Q(insert.Target.VariableName) + "." + Q(key) + " = LAST_INSERT_ID()";
+            }
+            var update = tree as DbUpdateCommandTree;
+            if (update != null)
+            {
+                var target = Table(update.Target.Expression) + " AS " + Q(update.Target.VariableName);
+                var where = " WHERE " + Scalar(update.Predicate);
+                var sql = "UPDATE " + target + " SET " + string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(c => Scalar(c.Property) + " = " + Scalar(c.Value))) + where;
+                return update.Returning == null ? sql : sql + "; SELECT " + Columns(update.Returning) + " FROM " + target + where;
+            }
+            throw new NotSupportedException(tree.GetType().Name);
+        }
+
+        static string Table(DbExpression scan)
+        {
+            return Q(((DbScanExpression)scan).Target.Name);
+        }
+
+        string Source(DbExpression input, string variable)
+        {
+            return (input is DbScanExpression ? Table(input) : "(" + Select(input) + ")") + " AS " + Q(variable);
+        }
+
+        string Select(DbExpression e)
+        {
+            var project = e as DbProjectExpression;
+            if (project != null) return "SELECT " + Columns(project.Projection) + " FROM " + Source(project.Input.Expression, project.Input.VariableName);
+            var filter = e as DbFilterExpression;
+            if (filter != null) return "SELECT * FROM " + Source(filter.Input.Expression, filter.Input.VariableName) + " WHERE " + Scalar(filter.Predicate);
+            var sort = e as DbSortExpression;
+            if (sort != null) return "SELECT * FROM " + Source(sort.Input.Expression, sort.Input.VariableName) + OrderBy(sort.SortOrder);
+            var limit = e as DbLimitExpression;
+            if (limit != null)
+            {
+                sort = limit.Argument as DbSortExpression;
+                return (sort != null ? Select(sort) : "SELECT * FROM " + Source(limit.Argument, "Limit" + command.Parameters.Count))
+                    + " LIMIT " + Scalar(limit.Limit);
+            }
+            if (e is DbScanExpression) return "SELECT * FROM " + Table(e);
+            var group = e as DbGroupByExpression;
+            if (group != null)
+            {
+                aliases[group.Input.GroupVariableName] = group.Input.VariableName;
+                var names = ((RowType)((CollectionType)group.ResultType.EdmType).TypeUsage.EdmType).Properties;
+                var columns = group.Keys.Select(Scalar).Concat(group.Aggregates.Select(a =>
+                {
+                    var function = (DbFunctionAggregate)a;
+                    return function.Function.Name.ToUpperInvariant() + "(" + (function.Distinct ? "DISTINCT " : "") + Scalar(function.Arguments[0]) + ")";
+                })).Select((c, i) => c + " AS " + Q(names[i].Name));
+                return "SELECT " + string.Join(", ", columns) + " FROM " + Source(group.Input.Expression, group.Input.VariableName)
+                    + (group.Keys.Count > 0 ? " GROUP BY " + string.Join(", ", group.Keys.Select(Scalar)) : "");
+            }
+            throw new NotSupportedException(e.ExpressionKind.ToString());
+        }
+
+        string OrderBy(IList<DbSortClause> clauses)
+        {
+            return " ORDER BY " + string.Join(", ", clauses.Select(c => Scalar(c.Expression) + (c.Ascending ? " ASC" : " DESC")));
+        }
+
+        string Columns(DbExpression projection)
+        {
+            var row = projection as DbNewInstanceExpression;
+            if (row == null) return Scalar(projection) + " AS " + Q("C1");
+            var names = ((RowType)row.ResultType.EdmType).Properties;
+            return string.Join(", ", row.Arguments.Select((a, i) => a is DbNewInstanceExpression ? Columns(a) : Scalar(a) + " AS " + Q(names[i].Name)));
+        }
+
+        string Scalar(DbExpression e)
+        {
+            switch (e.ExpressionKind)
+            {
+                case DbExpressionKind.Property:
+                    var property = (DbPropertyExpression)e;
+                    var instance = property.Instance;
+                    while (instance is DbPropertyExpression) instance = ((DbPropertyExpression)instance).Instance;
+                    return Scalar(instance) + "." + Q(property.Property.Name);
+                case DbExpressionKind.VariableReference:
+                    string name = ((DbVariableReferenceExpression)e).VariableName, alias;
+                    return Q(aliases.TryGetValue(name, out alias) ? alias : name);
+                case DbExpressionKind.ParameterReference:
+                    return "@" + ((DbParameterReferenceExpression)e).ParameterName;
+                case DbExpressionKind.Constant:
+                    var parameter = new MySqlParameter("@sc" + command.Parameters.Count, ((DbConstantExpression)e).Value);
+                    command.Parameters.Add(parameter);
+                    return parameter.ParameterName;
+                case DbExpressionKind.Null:
+                    return "NULL";
+                case DbExpressionKind.Cast:
+                    return Scalar(((DbCastExpression)e).Argument);
+                case DbExpressionKind.IsNull:
+                    return "(" + Scalar(((DbIsNullExpression)e).Argument) + " IS NULL)";
+                case DbExpressionKind.Not:
+                    return "(NOT " + Scalar(((DbNotExpression)e).Argument) + ")";
+                case DbExpressionKind.And:
+                case DbExpressionKind.Or:
+                    var logic = (DbBinaryExpression)e;
+                    return "(" + Scalar(logic.Left) + (e.ExpressionKind == DbExpressionKind.And ? " AND " : " OR ") + Scalar(logic.Right) + ")";
+                case DbExpressionKind.Equals:
+                case DbExpressionKind.NotEquals:
+                case DbExpressionKind.LessThan:
+                case DbExpressionKind.LessThanOrEquals:
+                case DbExpressionKind.GreaterThan:
+                case DbExpressionKind.GreaterThanOrEquals:
+                    var binary = (DbBinaryExpression)e;
+                    return "(" + Scalar(binary.Left) + " " + Operators[e.ExpressionKind] + " " + Scalar(binary.Right) + ")";
+            }
+            throw new NotSupportedException(e.ExpressionKind.ToString());
+        }
+
+        static readonly Dictionary<DbExpressionKind, string> Operators = new Dictionary<DbExpressionKind, string>
+        {
+            { DbExpressionKind.Equals, "=" }, { DbExpressionKind.NotEquals, "<>" },
+            { DbExpressionKind.LessThan, "<" }, { DbExpressionKind.LessThanOrEquals, "<=" },
+            { DbExpressionKind.GreaterThan, ">" }, { DbExpressionKind.GreaterThanOrEquals, ">=" },
+        };
+    }
+}
