@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DownloadSoft.aspx.cs" Inherits="AppUpgrade.Web.DownloadSoft" %><form id="form1" runat="server" visible="false"></form>

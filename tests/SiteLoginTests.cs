@@ -1,0 +1,41 @@
+using Xunit;
+
+namespace AppUpgrade.Tests
+{
+    /// <summary>W3 and W2: admin login and logout, and registering an account.</summary>
+    public class SiteLoginTests
+    {
+        [Fact]
+        public void AdminLoginGuardsTheAdminPagesUntilLogout()
+        {
+            var browser = new Browser();
+            browser.Get("/Upgrade/SoftVersionAdmin.aspx?SoftId=1");
+            Assert.EndsWith("/Admin/Login.aspx", browser.Url.AbsolutePath);
+
+            browser.Post("btnLogin", "txtUsername", "admin", "txtPassword", "wrong");
+            Assert.Contains("alert(\"错误的用户名或密码!\")", browser.Html);
+            Assert.False(browser.SignedIn);
+
+            browser.Post("btnLogin", "txtUsername", "admin", "txtPassword", "admin");
+            Assert.Equal("/Admin/SoftAdmin.aspx", browser.Url.AbsolutePath);
+            Assert.True(browser.SignedIn);
+
+            browser.PostBack("btnLogout");
+            Assert.Equal("/Admin/Login.aspx", browser.Url.AbsolutePath);
+            browser.Get("/Admin/SoftAdmin.aspx");
+            Assert.Equal("/Admin/Login.aspx", browser.Url.AbsolutePath);
+        }
+
+        [Fact]
+        public void RegisterCreatesAnAccountAndSignsItIn()
+        {
+            var browser = new Browser();
+            browser.Get("/Account/Register.aspx");
+            var name = "user" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            browser.Post("StepNextButtonButton", "UserName", name, "Password", "secret1", "ConfirmPassword", "secret1", "Email", name + "@example.com");
+            Assert.True(browser.SignedIn, browser.Html);
+            Assert.Equal("/", browser.Url.AbsolutePath);
+            Assert.Contains(name, browser.Html);
+        }
+    }
+}
