@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Installs if needed, builds everything, starts what the tests need (MariaDB, the upgrade site), runs
-# all the tests and stops what it started.
+# Installs if needed, builds everything, starts what the tests need (MariaDB, the upgrade site, the
+# stand-in CAD sync server), runs all the tests and stops what it started.
 set -e
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -22,6 +22,13 @@ wait_port() {
 mkdir -p 002_AppUpgrade/src/AppUpgrade/Web/temp
 MONO_IOMAP=all scripts/serve-aspnet.sh 002_AppUpgrade/src/AppUpgrade/Web 13120 > /tmp/appupgrade-web.log 2>&1 &
 started+=($!)
+scripts/serve-aspnet.sh stubs/CADSyncServer 13130 > /tmp/cadsync-server.log 2>&1 &
+started+=($!)
+scripts/cad-drives.sh
 wait_port 13120
+wait_port 13130
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-MONO_IOMAP=all mono "$runner" "$root/tests/bin/Debug/net48/AppUpgrade.Tests.dll"
+tests="$root/tests/bin/Debug/net48/AppUpgrade.Tests.dll"
+# 001 and 002 run with MONO_IOMAP=all; 003 runs without it from the folder / (shared/DESIGN.md).
+MONO_IOMAP=all mono "$runner" "$tests" -notrait Part=CAD
+(cd / && mono "$runner" "$tests" -trait Part=CAD)
