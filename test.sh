@@ -16,7 +16,9 @@ stop() {
 }
 trap stop EXIT
 wait_port() {
-  for _ in $(seq 120); do curl -s -o /dev/null "http://127.0.0.1:$1/" && return 0; sleep 0.5; done
+  for _ in $(seq 240); do
+    case $(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$1/") in 000|5*) sleep 0.5 ;; *) return 0 ;; esac
+  done
   echo "nothing answers on port $1" >&2; return 1
 }
 mkdir -p 002_AppUpgrade/src/AppUpgrade/Web/temp
