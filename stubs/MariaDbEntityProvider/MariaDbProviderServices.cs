@@ -81,7 +81,7 @@ namespace Stubs.MariaDbEntityProvider
 
     /// <summary>
     /// SQL for the trees this application produces: scan, filter, project, sort, limit, group-by with
-    /// aggregates, comparisons, logic, null tests, casts, parameters and constants (sent as parameters);
+    /// aggregates, comparisons, AND, null tests, casts, parameters and constants (sent as parameters);
     /// insert (returning the generated key) and update.
     /// </summary>
     sealed class SqlWriter
@@ -117,10 +117,9 @@ namespace Stubs.MariaDbEntityProvider
             var update = tree as DbUpdateCommandTree;
             if (update != null)
             {
-                var target = Table(update.Target.Expression) + " AS " + Q(update.Target.VariableName);
-                var where = " WHERE " + Scalar(update.Predicate);
-                var sql = "UPDATE " + target + " SET " + string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(c => Scalar(c.Property) + " = " + Scalar(c.Value))) + where;
-                return update.Returning == null ? sql : sql + "; SELECT " + Columns(update.Returning) + " FROM " + target + where;
+                return "UPDATE " + Table(update.Target.Expression) + " AS " + Q(update.Target.VariableName) + " SET "
+                    + string.Join(", ", update.SetClauses.Cast<DbSetClause>().Select(c => Scalar(c.Property) + " = " + Scalar(c.Value)))
+                    + " WHERE " + Scalar(update.Predicate);
             }
             throw new NotSupportedException(tree.GetType().Name);
         }
@@ -150,7 +149,6 @@ namespace Stubs.MariaDbEntityProvider
                 return (sort != null ? Select(sort) : "SELECT * FROM " + Source(limit.Argument, "Limit" + command.Parameters.Count))
                     + " LIMIT " + Scalar(limit.Limit);
             }
-            if (e is DbScanExpression) return "SELECT * FROM " + Table(e);
             var group = e as DbGroupByExpression;
             if (group != null)
             {
@@ -159,7 +157,7 @@ namespace Stubs.MariaDbEntityProvider
                 var columns = group.Keys.Select(Scalar).Concat(group.Aggregates.Select(a =>
                 {
                     var function = (DbFunctionAggregate)a;
-                    return function.Function.Name.ToUpperInvariant() + "(" + (function.Distinct ? "DISTINCT " : "") + Scalar(function.Arguments[0]) + ")";
+                    return function.Function.Name.ToUpperInvariant() + "(" + Scalar(function.Arguments[0]) + ")";
                 })).Select((c, i) => c + " AS " + Q(names[i].Name));
                 return "SELECT " + string.Join(", ", columns) + " FROM " + Source(group.Input.Expression, group.Input.VariableName)
                     + (group.Keys.Count > 0 ? " GROUP BY " + string.Join(", ", group.Keys.Select(Scalar)) : "");
@@ -177,7 +175,7 @@ namespace Stubs.MariaDbEntityProvider
             var row = projection as DbNewInstanceExpression;
             if (row == null) return Scalar(projection) + " AS " + Q("C1");
             var names = ((RowType)row.ResultType.EdmType).Properties;
-            return string.Join(", ", row.Arguments.Select((a, i) => a is DbNewInstanceExpression ? Columns(a) : Scalar(a) + " AS " + Q(names[i].Name)));
+            return string.Join(", ", row.Arguments.Select((a, i) => Scalar(a) + " AS " + Q(names[i].Name)));
         }
 
         string Scalar(DbExpression e)
@@ -186,9 +184,7 @@ namespace Stubs.MariaDbEntityProvider
             {
                 case DbExpressionKind.Property:
                     var property = (DbPropertyExpression)e;
-                    var instance = property.Instance;
-                    while (instance is DbPropertyExpression) instance = ((DbPropertyExpression)instance).Instance;
-                    return Scalar(instance) + "." + Q(property.Property.Name);
+                    return Scalar(property.Instance) + "." + Q(property.Property.Name);
                 case DbExpressionKind.VariableReference:
                     string name = ((DbVariableReferenceExpression)e).VariableName, alias;
                     return Q(aliases.TryGetValue(name, out alias) ? alias : name);
@@ -204,12 +200,9 @@ namespace Stubs.MariaDbEntityProvider
                     return Scalar(((DbCastExpression)e).Argument);
                 case DbExpressionKind.IsNull:
                     return "(" + Scalar(((DbIsNullExpression)e).Argument) + " IS NULL)";
-                case DbExpressionKind.Not:
-                    return "(NOT " + Scalar(((DbNotExpression)e).Argument) + ")";
                 case DbExpressionKind.And:
-                case DbExpressionKind.Or:
-                    var logic = (DbBinaryExpression)e;
-                    return "(" + Scalar(logic.Left) + (e.ExpressionKind == DbExpressionKind.And ? " AND " : " OR ") + Scalar(logic.Right) + ")";
+                    var and = (DbAndExpression)e;
+                    return "(" + Scalar(and.Left) + " AND " + Scalar(and.Right) + ")";
                 case DbExpressionKind.Equals:
                 case DbExpressionKind.NotEquals:
                 case DbExpressionKind.LessThan:
