@@ -7,12 +7,14 @@ root=$(pwd)
 ./install.sh
 dotnet build tests/AppUpgrade.Tests.csproj
 mysqladmin ping >/dev/null 2>&1 && db_was_up=1 || db_was_up=
+[ -e '/d:\cadimgs' ] && drives_were_there=1 || drives_were_there=
 scripts/start-db.sh
 started=()
 stop() {
   for pid in "${started[@]}"; do kill "$pid" 2>/dev/null || true; done
   wait 2>/dev/null || true
   [ -n "$db_was_up" ] || service mariadb stop >/dev/null 2>&1 || true
+  if [ -z "$drives_were_there" ] && rmdir '/d:\cadimgs' 2>/dev/null; then rm -f '/D:\CADImgs' '/D:\CADImgs\'; fi
 }
 trap stop EXIT
 wait_port() {

@@ -12,17 +12,39 @@ namespace AppUpgrade.Tests
     /// without MONO_IOMAP, as the program runs (scripts/cad-drives.sh).
     /// </summary>
     [Trait("Part", "CAD")]
-    public class CADSyncTests
+    public class CADSyncTests : IDisposable
     {
         const string Local = @"/d:\cadimgs";
         const string ClientIdFile = @"/C:\WINDOWS\CADImgSyncClients.dat";
-        static readonly string Store = Path.Combine(Path.GetDirectoryName(Site.WebRoot.TrimEnd('/')), "..", "..", "..", "stubs", "CADSyncServer", "App_Data", "files");
+        static readonly string ServerData = Path.Combine(Path.GetDirectoryName(Site.WebRoot.TrimEnd('/')), "..", "..", "..", "stubs", "CADSyncServer", "App_Data");
+        static readonly string Store = Path.Combine(ServerData, "files");
+
+        /// <summary>The user's folder, client id and server store (files and acknowledgements) stand aside while a test runs.</summary>
+        static readonly string[] UserData = { Local, ClientIdFile, ServerData };
 
         readonly List<string> messages = new List<string>();
 
         public CADSyncTests()
         {
             Environment.CurrentDirectory = "/";
+            foreach (var path in UserData) Move(path, path + ".user");
+            Directory.CreateDirectory(Local);
+        }
+
+        public void Dispose()
+        {
+            foreach (var path in UserData)
+            {
+                if (Directory.Exists(path)) Directory.Delete(path, true);
+                File.Delete(path);
+                Move(path + ".user", path);
+            }
+        }
+
+        static void Move(string from, string to)
+        {
+            if (Directory.Exists(from)) Directory.Move(from, to);
+            else if (File.Exists(from)) File.Move(from, to);
         }
 
         BackgroundWorker Worker()
@@ -47,7 +69,6 @@ namespace AppUpgrade.Tests
         [Fact]
         public void DownloadFetchesWhatTheServerOffersOnceAndKeepsTheClientId()
         {
-            File.Delete(ClientIdFile);
             var dir = "t" + Guid.NewGuid().ToString("N");
             Write(Store, dir + "/a.dwg");
             Write(Store, dir + "/sub/b.dwg");
@@ -66,7 +87,6 @@ namespace AppUpgrade.Tests
         [Fact]
         public void UploadSendsTheFilesTheServerLacksOnce()
         {
-            File.Delete(ClientIdFile);
             var dir = "u" + Guid.NewGuid().ToString("N");
             Write(Local, dir + "/x.dwg");
             Write(Local, dir + "/deep/y.dwg");
@@ -86,13 +106,11 @@ namespace AppUpgrade.Tests
             File.WriteAllText(ClientIdFile, "bad id");
             var ex = Assert.Throws<Exception>(() => new CADSupplierSyncMgr(Worker()).Do());
             Assert.Contains("bad id", ex.Message);
-            File.Delete(ClientIdFile);
         }
 
         [Fact]
         public void CancellingStopsTheDownload()
         {
-            File.Delete(ClientIdFile);
             var name = "c" + Guid.NewGuid().ToString("N") + ".dwg";
             Write(Store, name);
             var worker = Worker();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using AppUpgrade.Client.UpgradeServer;
 using MySqlConnector;
 
@@ -14,6 +16,9 @@ namespace AppUpgrade.Tests
         const string Db = "server=127.0.0.1;database=SoftUpgradeDB;user id=appupgrade;password=appupgrade";
 
         public static readonly string WebRoot = FindWebRoot();
+        static readonly string SyncDir = Path.Combine(WebRoot, "SyncDir");
+        static readonly bool SyncDirWasThere = Directory.Exists(SyncDir);
+        static readonly List<int> Made = new List<int>();
 
         static string FindWebRoot()
         {
@@ -38,14 +43,28 @@ namespace AppUpgrade.Tests
             }
         }
 
-        /// <summary>A new program row with no versions; returns its SoftId.</summary>
+        /// <summary>A new program row with no versions, on an id whose folder is free; returns its SoftId.</summary>
         public static int NewSoft(string name)
         {
             var id = Convert.ToInt32(Sql("SELECT COALESCE(MAX(SoftId), 0) + 1 FROM Base_Soft"));
+            while (Directory.Exists(Path.Combine(SyncDir, id.ToString()))) id++;
             Sql("INSERT INTO Base_Soft (SoftId, SoftName, AddTime) VALUES (@p0, @p1, NOW())", id, name);
-            var dir = Path.Combine(WebRoot, "SyncDir", id.ToString());
-            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Made.Add(id);
             return id;
+        }
+
+        /// <summary>Removes the programs NewSoft made, with their versions and folders, so the user's data is left as it was.</summary>
+        public static void RemoveMade()
+        {
+            foreach (var id in Made)
+            {
+                Sql("DELETE FROM Base_SoftVersion WHERE SoftId = @p0", id);
+                Sql("DELETE FROM Base_Soft WHERE SoftId = @p0", id);
+                var dir = Path.Combine(SyncDir, id.ToString());
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+            Made.Clear();
+            if (!SyncDirWasThere && Directory.Exists(SyncDir) && !Directory.EnumerateFileSystemEntries(SyncDir).Any()) Directory.Delete(SyncDir);
         }
 
         /// <summary>A version row laid out as SoftVersionAdd makes it, with the given files (name = content).</summary>
@@ -68,7 +87,7 @@ namespace AppUpgrade.Tests
 
         public static string VersionFolder(int softId, int code)
         {
-            return Path.Combine(WebRoot, "SyncDir", softId.ToString(), code.ToString(), "Files");
+            return Path.Combine(SyncDir, softId.ToString(), code.ToString(), "Files");
         }
     }
 }

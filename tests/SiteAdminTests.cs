@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -7,8 +8,13 @@ using Xunit;
 namespace AppUpgrade.Tests
 {
     /// <summary>W1, W4 to W10: the site's lists, edits, version files and zip download, signed in as the admin.</summary>
-    public class SiteAdminTests
+    public class SiteAdminTests : IDisposable
     {
+        public void Dispose()
+        {
+            Site.RemoveMade();
+        }
+
         static int RecId(int soft, int code)
         {
             return System.Convert.ToInt32(Site.Sql("SELECT RecId FROM Base_SoftVersion WHERE SoftId = @p0 AND VersionCode = @p1", soft, code));
@@ -114,7 +120,10 @@ namespace AppUpgrade.Tests
         {
             var soft = Site.NewSoft("zip");
             Site.AddVersion(soft, 1, "a.dll", "sub/b.dll");
+            var temp = Path.Combine(Site.WebRoot, "temp");
+            var kept = Directory.GetFiles(temp);
             var bytes = new Browser().GetBytes("/DownloadSoft.aspx?RecId=" + RecId(soft, 1));
+            foreach (var made in Directory.GetFiles(temp).Except(kept)) File.Delete(made);
             using (var zip = new ZipFile(new MemoryStream(bytes)))
             {
                 Assert.Equal(new[] { "a.dll", "sub/b.dll" }, zip.Cast<ZipEntry>().Where(e => e.IsFile).Select(e => e.Name).OrderBy(n => n).ToArray());

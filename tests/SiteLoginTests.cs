@@ -1,3 +1,5 @@
+using System.Data.Common;
+using System.IO;
 using Xunit;
 
 namespace AppUpgrade.Tests
@@ -32,10 +34,34 @@ namespace AppUpgrade.Tests
             var browser = new Browser();
             browser.Get("/Account/Register.aspx");
             var name = "user" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
-            browser.Post("StepNextButtonButton", "UserName", name, "Password", "secret1", "ConfirmPassword", "secret1", "Email", name + "@example.com");
-            Assert.True(browser.SignedIn, browser.Html);
-            Assert.Equal("/", browser.Url.AbsolutePath);
-            Assert.Contains(name, browser.Html);
+            try
+            {
+                browser.Post("StepNextButtonButton", "UserName", name, "Password", "secret1", "ConfirmPassword", "secret1", "Email", name + "@example.com");
+                Assert.True(browser.SignedIn, browser.Html);
+                Assert.Equal("/", browser.Url.AbsolutePath);
+                Assert.Contains(name, browser.Html);
+            }
+            finally
+            {
+                RemoveAccount(name);
+            }
+        }
+
+        /// <summary>Removes the account from the site's accounts database (Mono's SQLite provider, as Web.config names it).</summary>
+        static void RemoveAccount(string name)
+        {
+            using (var conn = DbProviderFactories.GetFactory("Mono.Data.Sqlite").CreateConnection())
+            using (var cmd = conn.CreateCommand())
+            {
+                conn.ConnectionString = "Data Source=" + Path.Combine(Site.WebRoot, "App_Data", "aspnetdb.sqlite");
+                cmd.CommandText = "DELETE FROM Users WHERE Username = @name";
+                var param = cmd.CreateParameter();
+                param.ParameterName = "@name";
+                param.Value = name;
+                cmd.Parameters.Add(param);
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
         }
     }
 }

@@ -9,8 +9,16 @@ using Xunit;
 namespace AppUpgrade.Tests
 {
     /// <summary>W13: the sync library inside an ASP.NET host of a copy of the web root, as the site's code calls it.</summary>
-    public class SyncLibraryTests
+    public class SyncLibraryTests : IDisposable
     {
+        readonly object identity = Site.Sql("SELECT value FROM Sys_Identity WHERE Id = 1");
+
+        public void Dispose()
+        {
+            Site.Sql("UPDATE Sys_Identity SET value = @p0 WHERE Id = 1", identity);
+            Site.RemoveMade();
+        }
+
         public class Host : MarshalByRefObject
         {
             public string[] Run(int soft)

@@ -7,8 +7,13 @@ using Xunit;
 namespace AppUpgrade.Tests
 {
     /// <summary>C1: the client's AppSyncTask against the running site.</summary>
-    public class UpgradeJobTests
+    public class UpgradeJobTests : IDisposable
     {
+        public void Dispose()
+        {
+            Site.RemoveMade();
+        }
+
         [Fact]
         public void AppSyncTaskDownloadsTheVersionAndSavesIt()
         {

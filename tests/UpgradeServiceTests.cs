@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -6,8 +7,13 @@ using Xunit;
 namespace AppUpgrade.Tests
 {
     /// <summary>W11, W12: the SOAP service through the client's own proxy, and GetFile.ashx.</summary>
-    public class UpgradeServiceTests
+    public class UpgradeServiceTests : IDisposable
     {
+        public void Dispose()
+        {
+            Site.RemoveMade();
+        }
+
         [Fact]
         public void GetLastVersionCodeGivesTheNewestCodeOrMinusOne()
         {
