@@ -14,9 +14,12 @@ namespace AppUpgrade.Tests
             browser.Get("/Upgrade/SoftVersionAdmin.aspx?SoftId=1");
             Assert.EndsWith("/Admin/Login.aspx", browser.Url.AbsolutePath);
 
-            browser.Post("btnLogin", "txtUsername", "admin", "txtPassword", "wrong");
-            Assert.Contains("alert(\"错误的用户名或密码!\")", browser.Html);
-            Assert.False(browser.SignedIn);
+            foreach (var password in new[] { "wrong", "ADMIN" })
+            {
+                browser.Post("btnLogin", "txtUsername", "admin", "txtPassword", password);
+                Assert.Contains("alert(\"错误的用户名或密码!\")", browser.Html);
+                Assert.False(browser.SignedIn);
+            }
 
             browser.Post("btnLogin", "txtUsername", "admin", "txtPassword", "admin");
             Assert.Equal("/Admin/SoftAdmin.aspx", browser.Url.AbsolutePath);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Web;
 using System.Web.Hosting;
 using AppUpgrade.Web.EFModel;
@@ -34,6 +35,7 @@ namespace AppUpgrade.Tests
                     mgr.GetFile("../Bill.xml").Code.ToString(), mgr.GetFileBase64("b.dll").Data, mgr.GetFileBase64("sub/a.dll").Data,
                     fromFile.Version + " " + fromFile.Enabled + " " + string.Join(",", fromFile.VerifyExts), fromWeb.Version + " " + fromWeb.Enabled,
                     (DBCtx.GetSoftId() - id).ToString(),
+                    Enumerable.Range(0, 20).AsParallel().WithDegreeOfParallelism(4).Select(i => DBCtx.GetSoftId()).Distinct().Count().ToString(),
                 };
             }
         }
@@ -54,7 +56,7 @@ namespace AppUpgrade.Tests
             File.WriteAllText(Path.Combine(files, "b.dll.base64string"), "pre-made");
 
             var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
-            Assert.Equal(new[] { "1", "a", "1", "pre-made", "YQ==", "1.0.0 True .exe,.dll", "1.0.0 True", "1" }, host.Run(soft));
+            Assert.Equal(new[] { "1", "a", "1", "pre-made", "YQ==", "1.0.0 True .exe,.dll", "1.0.0 True", "1", "20" }, host.Run(soft));
             Directory.Delete(root, true);
         }
     }

@@ -43,6 +43,8 @@ namespace AppUpgrade.Tests
             var names = ret.Model.Select(f => f.FileName.Replace('\\', '/') + (f.IsDir ? "/" : "")).OrderBy(n => n).ToArray();
             Assert.Equal(new[] { "a.dll", "lib/", "lib/b.dll" }, names);
             Assert.Equal(5, ret.Model.Single(f => f.FileName == "a.dll").FileSize);
+            Site.Sql("UPDATE Base_SoftVersion SET Path = @p1 WHERE SoftId = @p0", soft, "/SyncDir/" + soft + "/1/Files");
+            Assert.Contains(Site.Service().GetSoftFiles(soft, 0).Model, f => f.FileName == "a.dll");
 
             var unknown = Site.Service().GetSoftFiles(Site.NewSoft("empty"), 0);
             Assert.Equal(-1, unknown.Code);

@@ -34,5 +34,10 @@ namespace AppUpgrade.Web
             var softId = (int)this.Eval("SoftId");
             return Ctx.Base_SoftVersion.Where(ent => ent.SoftId == softId).ToList();
         }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            Ctx.Dispose();
+        }
     }
 }

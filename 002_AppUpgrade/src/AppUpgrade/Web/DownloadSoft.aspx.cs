@@ -33,6 +33,7 @@ namespace AppUpgrade.Web
             int recId = this.TryParser<int>(Request["RecId"], 0);
 
             SoftVersion = Ctx.Base_SoftVersion.FirstOrDefault(ent => ent.RecId == recId);
+            if (SoftVersion == null) throw new HttpException(404, "错误的参数!");
             Soft = Ctx.Base_Soft.FirstOrDefault(ent => ent.SoftId == SoftVersion.SoftId);
 
             this.AppMgr = new AppSyncMgr(SoftVersion.SoftId.Value, SoftVersion.VersionCode.Value);
@@ -91,6 +92,13 @@ namespace AppUpgrade.Web
             {
                 Response.Write(ex.Message);
             }
+            // Ends the response here, so the page's own markup is not written after the archive.
+            Response.End();
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            Ctx.Dispose();
         }
     }
 }

@@ -137,9 +137,9 @@ namespace EvnoVan.Upgrade
             ReadList(list, root);
             list.ForEach(ent =>
             {
-                // Strips the root prefix so names become relative; for root "C:\app\" and
-                // "C:\app\bin\a.dll" this leaves "bin\a.dll".
-                ent.FileName = ent.FileName.Remove(0,root.FullName.Length); 
+                // Strips the root prefix so names become relative; for root "C:\app\" or "C:\app"
+                // and "C:\app\bin\a.dll" this leaves "bin\a.dll".
+                ent.FileName = ent.FileName.Remove(0,root.FullName.Length).TrimStart("/\\".ToArray()); 
             });
             return list;
         }
@@ -272,8 +272,8 @@ namespace EvnoVan.Upgrade
                 }
                 string path = Path.Combine(Config.Path, item.FileName);
                 byte[] b = File.ReadAllBytes(path);
-                var md5 = MD5.Create();
-                var md5Bytes = md5.ComputeHash(b);
+                byte[] md5Bytes;
+                using (var md5 = MD5.Create()) md5Bytes = md5.ComputeHash(b);
                 // Produces 32 uppercase hex characters without dashes, for example bytes 0xAB 0x12
                 // become "AB12".
                 var md5Str = BitConverter.ToString(md5Bytes).Replace("-", ""); 

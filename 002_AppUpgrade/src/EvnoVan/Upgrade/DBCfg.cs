@@ -218,7 +218,7 @@ namespace EvnoVan.Upgrade
                     throw new Exception(string.Format("不存在SoftId:{0},VersionCode:{1}的版本", this.SoftId, this.VersionCode));
                 cfg.Path = HostingEnvironment.MapPath(ver.Path);
                 cfg.Version = ver.VersionCode.ToString();
-                cfg.Enabled = ver.Enabled.Value;
+                cfg.Enabled = ver.Enabled ?? false;
                 cfg.BillPath = HostingEnvironment.MapPath(ver.BillPath);
                 cfg.MD5File = HostingEnvironment.MapPath(ver.MD5File);
 

@@ -20,7 +20,7 @@ namespace AppUpgrade.Web.Admin
                 var username = txtUsername.Text;
                 var password = txtPassword.Text;
 
-                if (String.Compare(username, GetUsername(), true) == 0 && String.Compare(password, GetPassword(), true) == 0)
+                if (String.Compare(username, GetUsername(), true) == 0 && String.Compare(password, GetPassword(), StringComparison.Ordinal) == 0)
                 {
                     FormsAuthentication.SetAuthCookie(username, false);
                     this.Response.Redirect("/Admin/SoftAdmin.aspx");

@@ -27,6 +27,7 @@ namespace AppUpgrade.Web.Admin
             // This runs on every request, so btnPost_Click changes an entity tracked by this
             // page's Ctx, and SaveChanges writes those changes.
             Soft = Ctx.Base_Soft.FirstOrDefault(ent => ent.SoftId == softId);
+            if (Soft == null) throw new HttpException(404, "错误的参数!");
             if (!IsPostBack)
             {
                 this.lblVersionName.Text = Soft.LastVersionName;
@@ -52,6 +53,11 @@ namespace AppUpgrade.Web.Admin
             {
                 Alert(ex.Message);
             }
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            Ctx.Dispose();
         }
     }
 }

@@ -15,12 +15,15 @@ namespace AppUpgrade.Web.EFModel
             // A new context on each call; the caller owns it and must dispose it.
             return new SoftUpgradeDBEntities();
         }
+        private static readonly object IdLock = new object();
         /// <summary>
         /// 获取唯一Id
         /// </summary>
         /// <returns></returns>
         public static long GetSoftId()
         {
+            // One caller at a time reads and raises the counter, so no two get the same id.
+            lock (IdLock)
             using (var conext = GetCtx())
             {
                 var iden = conext.Sys_Identity.Where(ent => ent.Id == 1).FirstOrDefault();

@@ -44,9 +44,9 @@ namespace AppUpgrade.Web.Upgrade
                 using (var ctx = EFModel.DBCtx.GetCtx())
                 {
                     var soft = ctx.Base_Soft.FirstOrDefault(ent => ent.SoftId == SoftId);
-                    // Either lookup may return null for bad ids, and the label assignments below
-                    // then throw outside any catch.
+                    // Either lookup returns null for bad ids, which then stop the page with a not-found error.
                     var softVer = ctx.Base_SoftVersion.FirstOrDefault(ent => ent.SoftId == SoftId && ent.VersionCode == VersionCode);
+                    if (soft == null || softVer == null) throw new HttpException(404, "错误的参数!");
                     this.lblSoftId.Text = soft.SoftId.ToString();
                     this.lblSoftName.Text = soft.SoftName;
                     this.lblVersionCode.Text = softVer.VersionCode.ToString();

@@ -39,7 +39,8 @@ namespace AppUpgrade.Web.Upgrade
             var softId = TryParser(hSoftId.Value, 0);
             this.Soft = Ctx.Base_Soft.Where(ent => ent.SoftId == softId).FirstOrDefault();
             lblSoftId.Text = softId.ToString();
-            // FirstOrDefault returns null for an unknown id, and reading SoftName then throws.
+            // FirstOrDefault returns null for an unknown id, which stops the page with a not-found error.
+            if (Soft == null) throw new HttpException(404, "错误的参数!");
             lblSoftName.Text = Soft.SoftName;
             txtVerifyExts.Text = ".exe,.dll";
         }
@@ -98,6 +99,11 @@ namespace AppUpgrade.Web.Upgrade
             {
                 Alert(ex.Message);
             }
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            Ctx.Dispose();
         }
 
     }

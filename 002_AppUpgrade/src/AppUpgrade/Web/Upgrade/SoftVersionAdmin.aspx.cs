@@ -32,6 +32,7 @@ namespace AppUpgrade.Web.Upgrade
             var softId = this.TryParser<int>(lblSoftId.Text, 0);
             //加载数据
             Soft = Ctx.Base_Soft.Where(ent => ent.SoftId == softId).FirstOrDefault();
+            if (Soft == null) throw new HttpException(404, "错误的参数!");
             lblSoftName.Text = Soft.SoftName;
 
             BindData();
@@ -46,6 +47,11 @@ namespace AppUpgrade.Web.Upgrade
         protected void btnRefresh_Click(object sender, EventArgs e)
         {
 
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            if (Ctx != null) Ctx.Dispose();
         }
     }
 }

@@ -26,6 +26,7 @@ namespace AppUpgrade.Web.Upgrade
             HoldRecId();
             //加载数据
             SoftVersion = Ctx.Base_SoftVersion.Where(ent => ent.RecId == this.RecId).FirstOrDefault();
+            if (SoftVersion == null) throw new HttpException(404, "错误的参数!");
             Soft = Ctx.Base_Soft.Where(ent => ent.SoftId == SoftVersion.SoftId).FirstOrDefault();
 
             PrepareEdit();
@@ -108,6 +109,11 @@ namespace AppUpgrade.Web.Upgrade
             {
                 Alert(ex.Message);
             }
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            Ctx.Dispose();
         }
     }
 }
