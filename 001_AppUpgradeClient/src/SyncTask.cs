@@ -125,7 +125,7 @@ namespace AppUpgrade.Client
                     var localFile = ResolveLocalPath(root, item.FileName);
                     using (WebClient client = new WebClient())
                     {
-                        string url = string.Format(hostUrl + "?f={0}&SoftId={1}&verCode={2}", item.FileName, SoftId, Version);
+                        string url = string.Format(hostUrl + "?f={0}&SoftId={1}&verCode={2}", Uri.EscapeDataString(item.FileName), SoftId, Version);
 
                         client.DownloadFile(url, localFile);
                         success++;

@@ -75,20 +75,18 @@ namespace AppUpgrade.Client
                 {
                     Console.WriteLine(proc.StartInfo.FileName);
                     proc.Kill();
+                    proc.WaitForExit();
                 }
 
                 var frm = new frmUpgrade(ServerVersionCode);
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(o =>
-                    {
-                        Process.Start(
-                            new ProcessStartInfo(Application.StartupPath + @"\" + MainProcName + ".exe", "Upgrade:Skip")
-                            {
-                                WindowStyle = ProcessWindowStyle.Normal,
-                                UseShellExecute = false
-                            });
-                    }));
+                    Process.Start(
+                        new ProcessStartInfo(Application.StartupPath + @"\" + MainProcName + ".exe", "Upgrade:Skip")
+                        {
+                            WindowStyle = ProcessWindowStyle.Normal,
+                            UseShellExecute = false
+                        });
                 }
                 Thread.Sleep(100);
                 Environment.Exit(0);
