@@ -116,12 +116,6 @@ namespace CADImgSync.Forms
 
                         sucessCount++;
                         succFiles.Add(model);
-                        // Batches of 100 bound how much work an abort leaves unconfirmed.
-                        if (succFiles.Count >= 100)
-                        {
-                            AskSync(succFiles, clientId);
-                            succFiles.Clear();
-                        }
                     }
                 }
                 catch (Exception ex)
@@ -130,6 +124,13 @@ namespace CADImgSync.Forms
                     Console.WriteLine(ex.Message);
                     this.Report(progress, new ReportInfo() { Msg = ex.Message });
                     errCount++;
+                }
+                // Batches of 100 bound how much work an abort leaves unconfirmed; a failing ack
+                // throws out of Do, as the last one does.
+                if (succFiles.Count >= 100)
+                {
+                    AskSync(succFiles, clientId);
+                    succFiles.Clear();
                 }
             }
             // Final acknowledgement of the remaining files, which may be an empty list.
@@ -167,8 +168,7 @@ namespace CADImgSync.Forms
             const string CADImgSyncClients = @"C:\WINDOWS\CADImgSyncClients.dat";
             if (File.Exists(CADImgSyncClients))
             {
-                try { clientId = File.ReadAllText(CADImgSyncClients); }
-                catch { }
+                clientId = File.ReadAllText(CADImgSyncClients);
             }
             if (string.IsNullOrEmpty(clientId))
             {

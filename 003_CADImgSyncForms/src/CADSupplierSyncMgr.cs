@@ -165,13 +165,6 @@ namespace CADImgSync.Forms
 
                         sucessCount++;
                         succFiles.Add(model);
-                        // Acknowledges every 100 files so a crash or cancel loses at most the
-                        // current batch.
-                        if (succFiles.Count >= 100)
-                        {
-                            AskSync(succFiles, clientId);
-                            succFiles.Clear();
-                        }
                     }
                 }
                 catch (Exception ex)
@@ -180,6 +173,13 @@ namespace CADImgSync.Forms
                     Console.WriteLine(ex.Message);
                     this.Report(progress, new ReportInfo() { Msg = ex.Message });
                     errCount++;
+                }
+                // Acknowledges every 100 files so a crash or cancel loses at most the
+                // current batch; a failing ack throws out of Do, as the last one does.
+                if (succFiles.Count >= 100)
+                {
+                    AskSync(succFiles, clientId);
+                    succFiles.Clear();
                 }
             }
             // Sends the remainder, possibly an empty list; a failing ack here throws out of Do
@@ -214,7 +214,7 @@ namespace CADImgSync.Forms
 
         /// <summary>
         /// The id is stored under C:\WINDOWS, so writing it may need rights there; an unreadable
-        /// file is treated as missing and gets a new id.
+        /// file stops the job with its error and keeps the stored id.
         /// </summary>
         public static string GetClientId()
         {
@@ -222,8 +222,7 @@ namespace CADImgSync.Forms
             const string CADImgSyncClients = @"C:\WINDOWS\CADImgSyncClients.dat";
             if (File.Exists(CADImgSyncClients))
             {
-                try { clientId = File.ReadAllText(CADImgSyncClients); }
-                catch { }
+                clientId = File.ReadAllText(CADImgSyncClients);
             }
             if (string.IsNullOrEmpty(clientId))
             {
