@@ -66,9 +66,9 @@ namespace CADImgSync.Forms
 
             this.Report(5, new ReportInfo() { Msg = string.Format("发现{0}个需要下载的文件!", modelFiles.Count()) });
 
-            var mToltalSize = modelFiles.Sum(ent => ent.FileSize);
+            var mTotalSize = modelFiles.Sum(ent => ent.FileSize);
             long mDoSize = 0;
-            int sucessCount = 0;
+            int successCount = 0;
             int errCount = 0;
             const string CAD_Img_Files_Path = @"D:\CADImgs\";
             var download_url = Path.Combine(CADImgSync.Forms.Properties.Settings.Default.CADImgSyncUrl, @"service/download.ashx?fn={0}");
@@ -100,21 +100,21 @@ namespace CADImgSync.Forms
                         {
                             Directory.CreateDirectory(Path.GetDirectoryName(loc_path));
                         }
-                        var asmx_url = string.Format(download_url, HttpUtility.UrlEncode(fn));
+                        var file_url = string.Format(download_url, HttpUtility.UrlEncode(fn));
 
 
                         // DownloadFile overwrites an existing local file of the same name.
-                        client.DownloadFile(asmx_url, loc_path);
+                        client.DownloadFile(file_url, loc_path);
 
                         // A null FileSize throws after the file is already saved, so it is counted
                         // as failed and left unacknowledged.
                         mDoSize += model.FileSize.Value;
                         // With a zero total size progress stays at 5; otherwise it runs from 5 to
                         // 100 by bytes done.
-                        if (mToltalSize.Value > 0)
-                            progress = 5 + (int)Math.Round(0.95 * (mDoSize * 100) / mToltalSize.Value);
+                        if (mTotalSize.Value > 0)
+                            progress = 5 + (int)Math.Round(0.95 * (mDoSize * 100) / mTotalSize.Value);
 
-                        sucessCount++;
+                        successCount++;
                         succFiles.Add(model);
                     }
                 }
@@ -129,20 +129,20 @@ namespace CADImgSync.Forms
                 // throws out of Do, as the last one does.
                 if (succFiles.Count >= 100)
                 {
-                    AskSync(succFiles, clientId);
+                    AckSync(succFiles, clientId);
                     succFiles.Clear();
                 }
             }
             // Final acknowledgement of the remaining files, which may be an empty list.
-            AskSync(succFiles, clientId);
+            AckSync(succFiles, clientId);
 
             this.ETime = DateTime.Now;
-            this.Report(100, new ReportInfo() { Msg = string.Format("任务完成,{0},成功{2}个,失败{3}个,耗时:{1:0.00}分钟", this.ETime, (this.ETime - this.BTime).TotalMinutes, sucessCount, errCount) });
+            this.Report(100, new ReportInfo() { Msg = string.Format("任务完成,{0},成功{2}个,失败{3}个,耗时:{1:0.00}分钟", this.ETime, (this.ETime - this.BTime).TotalMinutes, successCount, errCount) });
 
             return "完成";
         }
 
-        private void AskSync(List<SyncFileInfo> list, string clientId)
+        private void AckSync(List<SyncFileInfo> list, string clientId)
         {
             var ack_res = this.SyncServer.SyncAck(list.ToArray(), clientId);
             if (ack_res.Code != 0)

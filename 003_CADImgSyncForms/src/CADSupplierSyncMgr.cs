@@ -107,8 +107,8 @@ namespace CADImgSync.Forms
             this.Report(0, new ReportInfo() { Msg = string.Format("任务启动了:{0}", this.BTime) });
 
             this.Report(0, new ReportInfo() { Msg = "获取当前目录信息..." });
-            var sacner = new DirScaner(SaveDir);
-            var clientFiles = sacner.LoadDirFiles();
+            var scanner = new DirScaner(SaveDir);
+            var clientFiles = scanner.LoadDirFiles();
 
             this.Report(1, new ReportInfo() { Msg = "对比目录文件决定需要更新的文件!" });
             var query_list_res = this.SyncServer.GetSyncList(clientId, clientFiles.ToArray());
@@ -120,9 +120,9 @@ namespace CADImgSync.Forms
 
             this.Report(5, new ReportInfo() { Msg = string.Format("发现{0}个需要更新的文件!", modelFiles.Count()) });
 
-            var mToltalSize = modelFiles.Sum(ent => ent.FileSize);
+            var mTotalSize = modelFiles.Sum(ent => ent.FileSize);
             long mDoSize = 0;
-            int sucessCount = 0;
+            int successCount = 0;
             int errCount = 0;
             var upload_url = Path.Combine(CADImgSync.Forms.Properties.Settings.Default.CADImgSyncUrl, @"service/fileupload.ashx?fn={0}");
             List<SyncFileInfo> succFiles = new List<SyncFileInfo>();
@@ -148,11 +148,11 @@ namespace CADImgSync.Forms
                         // Throws for names that resolve outside the sync folder, such as "..\x";
                         // the catch below counts that as one failed file.
                         var loc_path = ResolveInside(SaveDir, fn);
-                        var asmx_url = string.Format(upload_url, HttpUtility.UrlEncode(fn));
+                        var file_url = string.Format(upload_url, HttpUtility.UrlEncode(fn));
 
 
-                        var resByted = client.UploadFile(asmx_url, loc_path);
-                        string retStr = Encoding.UTF8.GetString(resByted);
+                        var resBytes = client.UploadFile(file_url, loc_path);
+                        string retStr = Encoding.UTF8.GetString(resBytes);
                         this.Report(progress, new ReportInfo() { Msg = retStr });
 
                         // FileSize is nullable; a null size throws here after the upload already
@@ -160,10 +160,10 @@ namespace CADImgSync.Forms
                         mDoSize += model.FileSize.Value;
                         // Skipped when all sizes sum to zero, so progress stays at 5. Example: 40
                         // of 200 bytes done gives 5 + round(0.95*4000/200) = 24.
-                        if (mToltalSize.Value > 0)
-                            progress = 5 + (int)Math.Round(0.95 * (mDoSize * 100) / mToltalSize.Value);
+                        if (mTotalSize.Value > 0)
+                            progress = 5 + (int)Math.Round(0.95 * (mDoSize * 100) / mTotalSize.Value);
 
-                        sucessCount++;
+                        successCount++;
                         succFiles.Add(model);
                     }
                 }
@@ -178,21 +178,21 @@ namespace CADImgSync.Forms
                 // current batch; a failing ack throws out of Do, as the last one does.
                 if (succFiles.Count >= 100)
                 {
-                    AskSync(succFiles, clientId);
+                    AckSync(succFiles, clientId);
                     succFiles.Clear();
                 }
             }
             // Sends the remainder, possibly an empty list; a failing ack here throws out of Do
             // after all uploads.
-            AskSync(succFiles, clientId);
+            AckSync(succFiles, clientId);
 
             this.ETime = DateTime.Now;
-            this.Report(100, new ReportInfo() { Msg = string.Format("任务完成,{0},成功{2}个,失败{3}个,耗时:{1:0.00}分钟", this.ETime, (this.ETime - this.BTime).TotalMinutes,sucessCount,errCount) });
+            this.Report(100, new ReportInfo() { Msg = string.Format("任务完成,{0},成功{2}个,失败{3}个,耗时:{1:0.00}分钟", this.ETime, (this.ETime - this.BTime).TotalMinutes,successCount,errCount) });
 
             return "完成";
         }
 
-        private void AskSync(List<SyncFileInfo> list, string clientId)
+        private void AckSync(List<SyncFileInfo> list, string clientId)
         {
             var ack_res = this.SyncServer.SyncAck(list.ToArray(), clientId);
             if (ack_res.Code != 0)
