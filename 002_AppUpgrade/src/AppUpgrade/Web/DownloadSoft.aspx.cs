@@ -77,15 +77,15 @@ namespace AppUpgrade.Web
             {
                 // A random name keeps concurrent downloads apart. The ".down" suffix matches
                 // ClearDir's filter, which later removes the archive.
-                string tmpFilName = Server.MapPath("/temp/" + Path.GetRandomFileName() + ".down");
-                ZipUtil.ZipFileDirectory(this.AppMgr.Config.Path, tmpFilName);
+                string tmpFileName = Server.MapPath("/temp/" + Path.GetRandomFileName() + ".down");
+                ZipUtil.ZipFileDirectory(this.AppMgr.Config.Path, tmpFileName);
                 string fileName = Soft.SoftName + "_" + this.SoftVersion.VersionName + ".zip";
 
                 Response.ContentType = "application/zip";
                 Response.Expires = -1;
                 // Spaces are replaced first because UrlEncode would turn them into "+".
                 Response.AddHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileName.Replace(" ", "_"), System.Text.Encoding.GetEncoding("utf-8")));
-                Response.TransmitFile(tmpFilName);
+                Response.TransmitFile(tmpFileName);
                 Response.Flush();
             }
             catch (Exception ex)

@@ -24,9 +24,9 @@ namespace AppUpgrade.Web.EFModel
         {
             // One caller at a time reads and raises the counter, so no two get the same id.
             lock (IdLock)
-            using (var conext = GetCtx())
+            using (var context = GetCtx())
             {
-                var iden = conext.Sys_Identity.Where(ent => ent.Id == 1).FirstOrDefault();
+                var iden = context.Sys_Identity.Where(ent => ent.Id == 1).FirstOrDefault();
                 if (!iden.value.HasValue || iden.value.Value == 0)
                 {
                     iden.value = 1;
@@ -35,7 +35,7 @@ namespace AppUpgrade.Web.EFModel
                 {
                     iden.value = iden.value + 1;
                 }
-                conext.SaveChanges();
+                context.SaveChanges();
                 return iden.value.Value;
             }
         }

@@ -15,10 +15,10 @@ namespace AppUpgrade.Web.Upgrade
         {
             // Runs on postbacks too, so the repeater is rebound on every request, including
             // logout.
-            BindDate();
+            BindData();
         }
 
-        private void BindDate()
+        private void BindData()
         {
             // A short-lived context that is disposed right after binding.
             using (var ctx = EFModel.DBCtx.GetCtx()) //创建新上下文，确保关闭后，离线导航属性置空
