@@ -103,9 +103,9 @@ namespace AppUpgrade.Client
             int errors = 0;
 
             var downList = svrFiles.Where(ent => !ent.IsDir).ToList();
-            Func<int, int, int> progress = (e, s) =>
+            Func<int, int, int> progress = (succeeded, failed) =>
               {
-                  return (int)((decimal)(e + s) * 90 / (decimal)downList.Count);
+                  return (int)((decimal)(succeeded + failed) * 90 / downList.Count);
               };
 
             string hostUrl = ConfigMgr.GetSetting("DownUrl", "");

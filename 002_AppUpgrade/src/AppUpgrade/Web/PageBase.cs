@@ -37,8 +37,7 @@ namespace AppUpgrade.Web
 
         protected T Ctl<T>(string id) where T : class
         {
-            var ctl = ((object)Form.FindControl(id)) as T;
-            return ctl;
+            return Form.FindControl(id) as T;
         }
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace AppUpgrade.Web
             var tmp = default(T);
             try
             {
-                if (((object)tmp) == null)
+                if (tmp == null)
                 {
                     System.Type t = typeof(T);
                     System.ComponentModel.TypeConverter obj = System.ComponentModel.TypeDescriptor.GetConverter(t);
@@ -89,7 +88,7 @@ namespace AppUpgrade.Web
             var tmp = default(T);
             try
             {
-                if (((object)tmp) == null)
+                if (tmp == null)
                 {
                     System.Type t = typeof(T);
                     System.ComponentModel.TypeConverter obj = System.ComponentModel.TypeDescriptor.GetConverter(t);

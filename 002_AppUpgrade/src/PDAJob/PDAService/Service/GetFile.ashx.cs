@@ -46,7 +46,7 @@ namespace PDAJob.PDAService.Service
             var tmp = default(T);
             try
             {
-                if (((object)tmp) == null)
+                if (tmp == null)
                 {
                     Type t = typeof(T);
                     TypeConverter obj = TypeDescriptor.GetConverter(t);
