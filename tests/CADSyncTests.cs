@@ -8,8 +8,8 @@ using Xunit;
 namespace AppUpgrade.Tests
 {
     /// <summary>
-    /// D1 and D2 against the running stand-in sync server; test.sh runs these from the folder /
-    /// without MONO_IOMAP, as the program runs (scripts/cad-drives.sh).
+    /// The download and upload jobs against the running stand-in sync server; test.sh runs
+    /// these from the folder / without MONO_IOMAP, as the program runs (scripts/cad-drives.sh).
     /// </summary>
     [Trait("Part", "CAD")]
     public class CADSyncTests : IDisposable

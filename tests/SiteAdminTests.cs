@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AppUpgrade.Tests
 {
-    /// <summary>W1, W4 to W10: the site's lists, edits, version files and zip download, signed in as the admin.</summary>
+    /// <summary>The site's lists, edits, version files and zip download, signed in as the admin.</summary>
     public class SiteAdminTests : IDisposable
     {
         public void Dispose()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace AppUpgrade.Tests
 {
-    /// <summary>W3 and W2: admin login and logout, and registering an account.</summary>
+    /// <summary>Admin login and logout, and registering an account.</summary>
     public class SiteLoginTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace AppUpgrade.Tests
 {
-    /// <summary>W13: the sync library inside an ASP.NET host of a copy of the web root, as the site's code calls it.</summary>
+    /// <summary>The sync library inside an ASP.NET host of a copy of the web root, as the site's code calls it.</summary>
     public class SyncLibraryTests : IDisposable
     {
         readonly object identity = Site.Sql("SELECT value FROM Sys_Identity WHERE Id = 1");

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AppUpgrade.Tests
 {
-    /// <summary>C1: the client's AppSyncTask against the running site.</summary>
+    /// <summary>The client's AppSyncTask against the running site.</summary>
     public class UpgradeJobTests : IDisposable
     {
         public void Dispose()

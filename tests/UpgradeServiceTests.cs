@@ -6,7 +6,7 @@ using Xunit;
 
 namespace AppUpgrade.Tests
 {
-    /// <summary>W11, W12: the SOAP service through the client's own proxy, and GetFile.ashx.</summary>
+    /// <summary>The SOAP service through the client's own proxy, and GetFile.ashx.</summary>
     public class UpgradeServiceTests : IDisposable
     {
         public void Dispose()
