@@ -23,8 +23,8 @@ wait_port() {
   done
   echo "nothing answers on port $1" >&2; return 1
 }
-mkdir -p 002_AppUpgrade/src/AppUpgrade/Web/temp
-MONO_IOMAP=all scripts/serve-aspnet.sh 002_AppUpgrade/src/AppUpgrade/Web 13120 > /tmp/appupgrade-web.log 2>&1 &
+mkdir -p AppUpgrade/Web/temp
+MONO_IOMAP=all scripts/serve-aspnet.sh AppUpgrade/Web 13120 > /tmp/appupgrade-web.log 2>&1 &
 started+=($!)
 scripts/serve-aspnet.sh stubs/CADSyncServer 13130 > /tmp/cadsync-server.log 2>&1 &
 started+=($!)
@@ -33,6 +33,6 @@ wait_port 13120
 wait_port 13130
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 tests="$root/tests/bin/Debug/net48/AppUpgrade.Tests.dll"
-# 001 and 002 run with MONO_IOMAP=all; 003 runs without it from the folder / (shared/DESIGN.md).
+# The client and the site run with MONO_IOMAP=all; CAD image sync runs without it from the folder / (shared/DESIGN.md).
 MONO_IOMAP=all mono "$runner" "$tests" -notrait Part=CAD
 (cd / && mono "$runner" "$tests" -trait Part=CAD)

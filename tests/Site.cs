@@ -23,8 +23,8 @@ namespace AppUpgrade.Tests
         static string FindWebRoot()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "002_AppUpgrade"))) dir = dir.Parent;
-            return Path.Combine(dir.FullName, "002_AppUpgrade", "src", "AppUpgrade", "Web");
+            while (!Directory.Exists(Path.Combine(dir.FullName, "AppUpgrade", "Web"))) dir = dir.Parent;
+            return Path.Combine(dir.FullName, "AppUpgrade", "Web");
         }
 
         public static UpgradeService Service()
