@@ -16,7 +16,7 @@ namespace AppUpgrade.Tests
     {
         const string Local = @"/d:\cadimgs";
         const string ClientIdFile = @"/C:\WINDOWS\CADImgSyncClients.dat";
-        static readonly string ServerData = Path.Combine(Path.GetDirectoryName(Site.WebRoot.TrimEnd('/')), "..", "stubs", "CADSyncServer", "App_Data");
+        static readonly string ServerData = Path.Combine(Site.WebRoot, "..", "..", "stubs", "CADSyncServer", "App_Data");
         static readonly string Store = Path.Combine(ServerData, "files");
 
         /// <summary>The user's folder, client id and server store (files and acknowledgements) stand aside while a test runs.</summary>

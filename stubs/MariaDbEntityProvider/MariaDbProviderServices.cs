@@ -81,8 +81,8 @@ namespace Stubs.MariaDbEntityProvider
 
     /// <summary>
     /// SQL for the trees this application produces: scan, filter, project, sort, limit, group-by with
-    /// aggregates, comparisons, AND, null tests, casts, parameters and constants (sent as parameters);
-    /// insert (returning the generated key) and update.
+    /// aggregates, equality, AND, nulls, parameters and constants (sent as parameters); insert
+    /// (returning the generated key) and update.
     /// </summary>
     sealed class SqlWriter
     {
@@ -109,7 +109,6 @@ namespace Stubs.MariaDbEntityProvider
                 var table = Table(insert.Target.Expression);
                 var sql = "INSERT INTO " + table + " (" + string.Join(", ", insert.SetClauses.Cast<DbSetClause>().Select(c => Q(((DbPropertyExpression)c.Property).Property.Name)))
                     + ") VALUES (" + string.Join(", ", insert.SetClauses.Cast<DbSetClause>().Select(c => Scalar(c.Value))) + ")";
-                if (insert.Returning == null) return sql;
                 var key = ((DbScanExpression)insert.Target.Expression).Target.ElementType.KeyMembers[0].Name;
                 return sql + "; SELECT " + Columns(insert.Returning) + " FROM " + table + " AS " + Q(insert.Target.VariableName)
                     + " WHERE " + Q(insert.Target.VariableName) + "." + Q(key) + " = LAST_INSERT_ID()";
@@ -172,8 +171,7 @@ namespace Stubs.MariaDbEntityProvider
 
         string Columns(DbExpression projection)
         {
-            var row = projection as DbNewInstanceExpression;
-            if (row == null) return Scalar(projection) + " AS " + Q("C1");
+            var row = (DbNewInstanceExpression)projection;
             var names = ((RowType)row.ResultType.EdmType).Properties;
             return string.Join(", ", row.Arguments.Select((a, i) => Scalar(a) + " AS " + Q(names[i].Name)));
         }
@@ -196,30 +194,14 @@ namespace Stubs.MariaDbEntityProvider
                     return parameter.ParameterName;
                 case DbExpressionKind.Null:
                     return "NULL";
-                case DbExpressionKind.Cast:
-                    return Scalar(((DbCastExpression)e).Argument);
-                case DbExpressionKind.IsNull:
-                    return "(" + Scalar(((DbIsNullExpression)e).Argument) + " IS NULL)";
                 case DbExpressionKind.And:
                     var and = (DbAndExpression)e;
                     return "(" + Scalar(and.Left) + " AND " + Scalar(and.Right) + ")";
                 case DbExpressionKind.Equals:
-                case DbExpressionKind.NotEquals:
-                case DbExpressionKind.LessThan:
-                case DbExpressionKind.LessThanOrEquals:
-                case DbExpressionKind.GreaterThan:
-                case DbExpressionKind.GreaterThanOrEquals:
-                    var binary = (DbBinaryExpression)e;
-                    return "(" + Scalar(binary.Left) + " " + Operators[e.ExpressionKind] + " " + Scalar(binary.Right) + ")";
+                    var equals = (DbComparisonExpression)e;
+                    return "(" + Scalar(equals.Left) + " = " + Scalar(equals.Right) + ")";
             }
             throw new NotSupportedException(e.ExpressionKind.ToString());
         }
-
-        static readonly Dictionary<DbExpressionKind, string> Operators = new Dictionary<DbExpressionKind, string>
-        {
-            { DbExpressionKind.Equals, "=" }, { DbExpressionKind.NotEquals, "<>" },
-            { DbExpressionKind.LessThan, "<" }, { DbExpressionKind.LessThanOrEquals, "<=" },
-            { DbExpressionKind.GreaterThan, ">" }, { DbExpressionKind.GreaterThanOrEquals, ">=" },
-        };
     }
 }

@@ -97,11 +97,12 @@ public static class CADSyncStore
     public static string Ack(string kind, string clientId, SyncFileInfo[] files)
     {
         var file = AckFile(kind, clientId);
+        files = files ?? new SyncFileInfo[0];
         lock (Gate)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.AppendAllLines(file, (files ?? new SyncFileInfo[0]).Select(Key));
+            File.AppendAllLines(file, files.Select(Key));
         }
-        return (files ?? new SyncFileInfo[0]).Length.ToString();
+        return files.Length.ToString();
     }
 }
